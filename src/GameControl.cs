@@ -315,7 +315,7 @@ public class GameControl : MonoBehaviour {
 			for (int i = 0; i < types.Count; i++) {
 				// Random.Range with int arguments excludes the upper bound, so types run from 0 to
 				// GemTypeNum - 1.
-				types[i] = Random.Range (0, GemTypeNum);
+				types[i] = Random.Range (0, GameData.GemTypeNum);
 			}
 		} while (!getTypesAreValid (types));
 		return types;
