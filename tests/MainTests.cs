@@ -232,7 +232,7 @@ public class MainTests : PlayerTest {
 		Play(NoMove);
 		Run("click gamemusic", "click gamesound");
 		Assert.True(GameObject.Find("MusicControl").audio.mute);
-		Assert.False(GameObject.Find("musicB").GetComponent<Animator>().GetBool("musicOn"));
+		Assert.False(GameData.music);
 		Assert.DoesNotContain("sound:", Run("tap 0 0", "click Pause", "wait 1", "click BackMenu"));
 		Assert.True(GameObject.Find("MenuMusic").audio.mute);
 		Assert.DoesNotContain("sound:", Run("click high", "click back", "click Help", "click back"));

@@ -16,15 +16,15 @@ public class MenuTests : PlayerTest {
 
 	[Fact]
 	public void HighShowsTheStoredBestAfterARestartAndSubmitsEachNewBestOnce() {
-		Run("send AndroidManager LeaderBoardScoreCallback 900");
+		Run("send AndroidManager LeaderBoardScoreCallback 905");
 		Restart();
-		Assert.Contains("best 900", Run("click high", "show"));
+		Assert.Contains("best 905", Run("click high", "show"));
 		string lines = Run("click submit", "click submit", "click more");
-		Assert.Single(Output.Split('\n'), line => line.Contains("\"SubmitScore\", \"900\""));
+		Assert.Single(Output.Split('\n'), line => line.Contains("\"SubmitScore\", \"905\""));
 		Assert.Contains("\"TostMessage\", \"You Score is zero or You had Submited you HighScore\"", lines);
 		Assert.Contains("\"MoreGame\"", lines);
-		Run("click back", "send AndroidManager LeaderBoardScoreCallback 901", "click high", "click submit");
-		Assert.Contains("\"SubmitScore\", \"901\"", Output);
+		Run("click back", "send AndroidManager LeaderBoardScoreCallback 906", "click high", "click submit");
+		Assert.Contains("\"SubmitScore\", \"906\"", Output);
 		Assert.Contains("scene: Menu", Run("click back"));
 	}
 

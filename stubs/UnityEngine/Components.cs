@@ -45,11 +45,6 @@ namespace UnityEngine {
 			bools[name] = value;
 		}
 
-		public bool GetBool(string name) {
-			bool value;
-			return bools != null && bools.TryGetValue(name, out value) && value;
-		}
-
 		internal override void Tick() {
 			if (eventMethod != null && !eventSent && Time.time - bornFrame * Host.FrameTime >= eventTime) {
 				eventSent = true;

@@ -19,7 +19,7 @@ namespace UnityEngine {
 			public bool done;
 		}
 
-		public const float FrameTime = 1f / 30f;
+		internal const float FrameTime = 1f / 30f;
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> pendingDestroy = new List<Object>();

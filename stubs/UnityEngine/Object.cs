@@ -78,7 +78,7 @@ namespace UnityEngine {
 		}
 
 		// In the scene: not destroyed, and not part of a prefab template.
-		public bool inScene {
+		internal bool inScene {
 			get { return !destroyed && !transform.root.gameObject.prefab; }
 		}
 

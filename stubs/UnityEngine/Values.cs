@@ -22,9 +22,6 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public Vector3(float x, float y) : this(x, y, 0) {
-		}
-
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) {
@@ -37,10 +34,6 @@ namespace UnityEngine {
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
 			return new Vector3(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t));
-		}
-
-		public override string ToString() {
-			return "(" + x + ", " + y + ", " + z + ")";
 		}
 	}
 
