@@ -109,6 +109,24 @@ namespace UnityEngine {
 		}
 
 		static void EndOfFrame() {
+			DestroyPending();
+			if (pendingLevel != null) {
+				string level = pendingLevel;
+				pendingLevel = null;
+				foreach (GameObject go in objects.ToArray()) {
+					if (go.inScene && go.transform.parent == null && !go.kept) {
+						Kill(go);
+					}
+				}
+				objects.RemoveAll(go => !go.inScene);
+				DestroyPending();
+				LoadedLevel = level;
+				Write("scene: " + level);
+				scenes[level]();
+			}
+		}
+
+		static void DestroyPending() {
 			while (pendingDestroy.Count > 0) {
 				List<Object> batch = pendingDestroy;
 				pendingDestroy = new List<Object>();
@@ -119,22 +137,6 @@ namespace UnityEngine {
 						Kill((Component)obj);
 					}
 				}
-			}
-			if (pendingLevel != null) {
-				string level = pendingLevel;
-				pendingLevel = null;
-				foreach (GameObject go in objects.ToArray()) {
-					if (go.inScene && go.transform.parent == null && !go.kept) {
-						Kill(go);
-					}
-				}
-				objects.RemoveAll(go => !go.inScene);
-				while (pendingDestroy.Count > 0) {
-					EndOfFrame();
-				}
-				LoadedLevel = level;
-				Write("scene: " + level);
-				scenes[level]();
 			}
 		}
 
