@@ -195,6 +195,12 @@ public class GameControl : MonoBehaviour {
 		GameScore = 0;
 		levelNum = 0;
 		newRecord = false;
+		// A new game starts from the first level's bar: -1 makes newLevel take the base penalty
+		// motion again, and no wait is carried over.
+		mTimedBonus = 30f;
+		mTimedBonusMult = 50f;
+		aLastPointMultiplier = -1f;
+		waitTime = 0;
 	}
 
 	/// <summary>
@@ -270,8 +276,10 @@ public class GameControl : MonoBehaviour {
 	}
 
 	IEnumerator StartGame(){
-		// The wait has to outlast the staggered drop in animation of the gems before play begins.
-		yield return new WaitForSeconds (1.2f + 0.72f);
+		// The wait has to outlast the staggered drop in animation of the gems before play begins:
+		// AddGem starts the last gem's (row 0, column 7) 0.4 s fade after
+		// (8 * rowNum + columnNum - 1) * delayTime.
+		yield return new WaitForSeconds ((8 * rowNum + columnNum - 1) * delayTime + 0.4f);
 		gamePaused = false;
 		StartCoroutine (UpdateBonusPenalty ());
 	}
@@ -450,9 +458,9 @@ public class GameControl : MonoBehaviour {
 				if (tmp < 1) {
 					aPenaltyPct = tmp;
 				}
-				// waitTime counts ticks since the last selection or removal. The extra penalty is
-				// capped at LevelNum * 6 per tick.
-				int waitPenalty = waitTime > 4 ? waitTime * LevelNum : (waitTime - 4) * LevelNum;
+				// waitTime counts ticks since the last selection or removal. The first four are free,
+				// then each adds LevelNum more, capped at LevelNum * 6 per tick.
+				int waitPenalty = waitTime > 4 ? (waitTime - 4) * LevelNum : 0;
 				if (waitPenalty > LevelNum * 5 + LevelNum) {
 					waitPenalty = LevelNum * 5 + LevelNum;
 				}
@@ -572,6 +580,7 @@ public class GameControl : MonoBehaviour {
 
 	bool pressBool = true;
 	bool nextMatchCheck = true;
+	int pendingBonus = 0;
 	bool gamePaused = true;
 
 	/// <summary>
@@ -761,8 +770,9 @@ public class GameControl : MonoBehaviour {
 						}
 				}
 		// A bonus that is being removed sets off its effect. Further match checks and input are
-		// held until the effect's own removal has run.
+		// held until every effect set off has cleared its area.
 		if (bounsType > 0 && !c.Removed) {
+			pendingBonus++;
 			nextMatchCheck = false;
 			pressBool = false;
 			BonusAnimation (type, bounsType, rIndex, cIndex);
@@ -793,7 +803,7 @@ public class GameControl : MonoBehaviour {
 		// Each scored gem adds 0.04 ticks of grace.
 		delayGraceTimer += GraceSeconds*2f/10;
 		if (delayGraceTimer > GraceSecondsMax/10f) {
-			delayGraceTimer = GraceSecondsMax;
+			delayGraceTimer = GraceSecondsMax/10f;
 		}
 
 		// When there was no best score yet (0), the first lead sets the record silently, with no
@@ -1329,8 +1339,13 @@ public class GameControl : MonoBehaviour {
 				}
 			}
 			showRemoveShound();
-			pressBool = true;
-			nextMatchCheck = true;
+			// Input and the cascade check wait while a bonus set off in this area, or elsewhere,
+			// still has its own area to clear.
+			pendingBonus--;
+			if (pendingBonus == 0) {
+				pressBool = true;
+				nextMatchCheck = true;
+			}
 		} else {
 
 			ArrayList ret = groupMatchs();
@@ -1356,8 +1371,8 @@ public class GameControl : MonoBehaviour {
 			}
 		}
 		groups = new ArrayList();
-		// A bonus effect turns nextMatchCheck off until its own removal, so the cascade check is
-		// not run twice.
+		// A bonus effect turns nextMatchCheck off until the last effect's removal, so the cascade
+		// check is not run twice.
 		if (nextMatchCheck && !GameOverBool && !levelUpShowBool) {
 
 

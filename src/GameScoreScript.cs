@@ -55,7 +55,7 @@ public class GameScoreScript : MonoBehaviour {
 				Num currNum = NumList[i] as Num;
 				// Shows a zero digit when it lies inside the number, e.g. 105 keeps its middle 0;
 				// a leading position is blanked with -1.
-				if(tmp>0 || (tmp==0 && currNum.visible && score!=0 || score > Mathf.Pow(10,i+1)-1) ){
+				if(tmp>0 || score > Mathf.Pow(10,i+1)-1){
 					showNum++;
 					currNum.setNum(tmp);
 				}else if(currNum.visible){
@@ -70,12 +70,14 @@ public class GameScoreScript : MonoBehaviour {
 			
 		}
 		
-		// Shifts the shown digits by half a digit width per extra digit, e.g. 3 digits at 0.5 move
-		// right by 0.5.
+		// Shifts the shown digits from where init placed them by half a digit width per extra digit,
+		// e.g. 3 digits at 0.5 move right by 0.5. A left list was reversed, so its i-th digit sits
+		// at place wei-1-i.
 		if(centerMove && showNum>0 ){			
 			for(int i=0;i<showNum;i++){
 				Num number = NumList[i] as Num;
-				number.transform.position = new Vector3(transform.position.x+getpositionX(i)+numWidth/2*(showNum-1),transform.position.y,0);	
+				int place = align.Equals("left") ? wei-1-i : i;
+				number.transform.position = new Vector3(transform.position.x+getpositionX(place)+numWidth/2*(showNum-1),transform.position.y,0);	
 			}
 		}
 		

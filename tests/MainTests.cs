@@ -19,7 +19,7 @@ public class MainTests : PlayerTest {
 		"DEFABBDB", "ABCDEFAB", "DEFABCDE", "ABCDEFAB", "DEFABCDE", "ABCDEFAB", "EDAABCDE", "AADDEFAB" };
 
 	void Play(params string[] layout) {
-		Run("click play", "wait 2");
+		Run("click play", "wait 3");
 		Layout(layout);
 	}
 
@@ -43,7 +43,7 @@ public class MainTests : PlayerTest {
 			}
 		}
 		Assert.DoesNotContain("selectClip", Run("tap 0 0", "wait 1.5", "tap 0 0"));
-		Assert.Contains("selectClip", Run("wait 0.4", "tap 0 0"));
+		Assert.Contains("selectClip", Run("wait 1", "tap 0 0"));
 		Assert.Contains("hint: ", Run("click Search", "show"));
 	}
 
@@ -127,6 +127,31 @@ public class MainTests : PlayerTest {
 	}
 
 	[Fact]
+	public void ABonusInsideAnotherBonusAreaHoldsTheBoardUntilItsOwnAreaIsCleared() {
+		Play(OneMatch);
+		At(1, 0).bounsType = 1;
+		At(0, 1).bounsType = 1;
+		Run("tap 2 1", "tap 2 0");
+		while (!Output.Contains("sound: match2")) {
+			Host.Frame();
+		}
+		// One check for cascades, and taps, only 0.8 s after the second bomb's area is cleared.
+		string lines = Run("wait 0.7", "tap 7 7");
+		Assert.DoesNotContain("sound: match", lines);
+		Assert.DoesNotContain("selectClip", lines);
+		Assert.Contains("selectClip", Run("wait 3", "tap 7 7"));
+	}
+
+	[Fact]
+	public void SelectingGemsWithoutSwappingDoesNotHoldTheBar() {
+		Play(NoMove);
+		for (int i = 0; i < 100; i++) {
+			Run("tap 7 7", "wait 0.1");
+		}
+		Assert.Contains("sound: GameOverClip", Output);
+	}
+
+	[Fact]
 	public void AnEmptyBarEndsTheGameAndSavesTheBest() {
 		Play(OneMatch);
 		Run("tap 2 1", "tap 2 0", "wait 1");
@@ -155,7 +180,7 @@ public class MainTests : PlayerTest {
 
 	[Fact]
 	public void SearchShowsARealMoveOnceUntilTheNextSelection() {
-		Run("click play", "wait 2");
+		Run("click play", "wait 3");
 		string lines = Run("click Search", "show");
 		Assert.Contains("sound: HintClip", lines);
 		Assert.Contains("hints 2", lines);
@@ -191,7 +216,8 @@ public class MainTests : PlayerTest {
 		Assert.Single(Output.Split('\n'), line => line.Contains("\"SubmitScore\", \"30\""));
 		Assert.Contains("level 1  score 0  best 30", lines);
 		Assert.DoesNotContain("open: GameOver", lines);
-		Run("wait 60");
+		// The new game's bar is the first level's again, so it runs out as soon as a first game's.
+		Assert.Contains("sound: GameOverClip", Run("wait 11"));
 		Assert.Contains("scene: Menu", Run("click BackMenu"));
 	}
 
