@@ -57,7 +57,7 @@ public class AndroidInterface : MonoBehaviour {
 		bool donext = int.TryParse(score,out scr);
 		if(donext){
 			if(scr > 0 && scr > GameData.getHighScore() ){
-				GameData.saveHighSore(scr);
+				GameData.saveHighScore(scr);
 			}
 		}
 	}

@@ -87,7 +87,7 @@ public class GameControl : MonoBehaviour {
 
 	void OnDestroy(){
 		print ("game main OnDestroy");
-		GameData.saveHighSore (gameScore);
+		GameData.saveHighScore (gameScore);
 		Destroy (gameObject);
 	}
 
@@ -266,10 +266,10 @@ public class GameControl : MonoBehaviour {
 		// earlier levels carry no weight here.
 		mLastQuakePoints = gameScore;
 		mNextQuakePoints = gameScore + timedPenalty;
-		CrateGameMain ();
+		CreateGameMain ();
 	}
 	
-	private void CrateGameMain(){
+	private void CreateGameMain(){
 		createGems ();
 		findRoad ();
 		StartCoroutine (StartGame ());
@@ -290,7 +290,7 @@ public class GameControl : MonoBehaviour {
 	int LINEGEMS = 3;
 	float delayTime = 0.03f;
 	int groupNum = 7;
-	float xOff2 = -8.2f;
+	float xOff = -8.2f;
 	float yOff = -8.74f;
 	
 
@@ -572,7 +572,7 @@ public class GameControl : MonoBehaviour {
 						g.updatePosition ();
 				} else if (animation_type.Equals ("delayShow")) {
 						//delay updateposition all gemobject result form match.droo one bye one
-						g.delayUpdatePostion ((8 - rowIndex) * rowNum * delayTime + columnIndex * delayTime);
+						g.delayUpdatePosition ((8 - rowIndex) * rowNum * delayTime + columnIndex * delayTime);
 				}
 		g.game = this;
 		return g;
@@ -619,9 +619,9 @@ public class GameControl : MonoBehaviour {
 		select.transform.position = new Vector3 (100, 100, 0);
 		// Manhattan distance 1 means one row or one column apart, not diagonal.
 		if (Mathf.Abs (crt.rowIndex - g.rowIndex) + Mathf.Abs (crt.colIndex - g.colIndex) == 1) {
-			// Input is blocked until Exchange2 has waited for the swap tween to finish.
+			// Input is blocked until ExchangeAndCheck has waited for the swap tween to finish.
 			pressBool = false;
-			StartCoroutine(Exchange2(crt, g));
+			StartCoroutine(ExchangeAndCheck(crt, g));
 			crt = null;
 		} else {
 			audio.PlayOneShot(selectClip);
@@ -635,9 +635,9 @@ public class GameControl : MonoBehaviour {
 	/// Swaps the two gems, waits for the animation, then either clears the matches it made or swaps
 	/// them back.
 	/// </summary>
-	IEnumerator Exchange2(Gem c1, Gem c2) {
+	IEnumerator ExchangeAndCheck(Gem c1, Gem c2) {
 		
-		Exchage (c1, c2);
+		Exchange (c1, c2);
 		c1.selectAble = false;
 		c2.selectAble = false;
 
@@ -653,7 +653,7 @@ public class GameControl : MonoBehaviour {
 		} else {
 			c1.mouseHere = false;
 			c2.mouseHere = false;
-			Exchage (c1, c2);
+			Exchange (c1, c2);
 			audio.PlayOneShot(matchWrongClip);
 		}
 	}
@@ -662,14 +662,14 @@ public class GameControl : MonoBehaviour {
 	/// Swaps the two gems in the grid and in their own indices so that GetGem and each gem's
 	/// rowIndex and colIndex stay in step.
 	/// </summary>
-	private void Exchage(Gem c1, Gem c2) {
+	private void Exchange(Gem c1, Gem c2) {
 		audio.PlayOneShot(swapClip);
 		if (c1.Removed || c2.Removed) {
-			print ("error======Exchage a had removed Gem");
+			print ("error======Exchange a had removed Gem");
 			return;
 		}
 		if (c1.rowIndex != c2.rowIndex && c1.colIndex != c2.colIndex) {
-			print ("error======error Exchage");
+			print ("error======error Exchange");
 			return;
 		}
 
@@ -704,10 +704,10 @@ public class GameControl : MonoBehaviour {
 		waitTime = 0;
 		int rIndex = c.rowIndex;
 		int cIndex = c.colIndex;
-		int bounsType = c.bounsType;
+		int bonusType = c.bounsType;
 		int type = c.type;	
 		// A bonus gem gets no score here. It goes off further down and clears its own area.
-		if (bounsType > 0 && !c.Removed) {
+		if (bonusType > 0 && !c.Removed) {
 
 				} else {
 						// Score per gem: cascade level × 10, plus any bonus-creation addition,
@@ -715,7 +715,7 @@ public class GameControl : MonoBehaviour {
 						PopScore (CascadeNum * baseScore + addition+(levelNum-1)*5, c, rIndex, cIndex);
 						if (newType == 0) {// just normal gem
 								Animator tmpSplash = (Animator)Instantiate (Splash_link,
-										new Vector3 (cIndex * gemWidth + xOff2, 
+										new Vector3 (cIndex * gemWidth + xOff, 
 	                         rIndex * gemWidth + yOff, c.transform.position.z)
 										, Quaternion.identity);
 								iTween.ColorTo (tmpSplash.gameObject, iTween.Hash ("color", colorAry [c.type], "time", 0.0f));
@@ -741,41 +741,41 @@ public class GameControl : MonoBehaviour {
 								c.Dispose ();
 								Gem gem1 = AddGem (rIndex, cIndex, newType, type, 1, "show");
 								gem1.transform.localScale = new Vector3 (0, 0, 1);
-								gem1.TweenToTargetScle ();
+								gem1.TweenToTargetScale ();
 								SetGem (rIndex, cIndex, gem1);
 						} else if (newType == 2) {// light
 								c.Dispose ();
 								Gem light = AddGem (rIndex, cIndex, newType, type, 10, "show");
 								light.transform.localScale = new Vector3 (0, 0, 1);
-								light.TweenToTargetScle ();
+								light.TweenToTargetScale ();
 								SetGem (rIndex, cIndex, light);
 						} else if (newType == 3) {
 								c.Dispose ();
-								Gem romboMhv = AddGem (rIndex, cIndex, newType, type, 2, "show");
-								romboMhv.transform.localScale = new Vector3 (0, 0, 1);
-								romboMhv.TweenToTargetScle ();
-								SetGem (rIndex, cIndex, romboMhv);
+								Gem lineGem = AddGem (rIndex, cIndex, newType, type, 2, "show");
+								lineGem.transform.localScale = new Vector3 (0, 0, 1);
+								lineGem.TweenToTargetScale ();
+								SetGem (rIndex, cIndex, lineGem);
 						} else if (newType == 4) {
 								c.Dispose ();
-								Gem romboMhv = AddGem (rIndex, cIndex, newType, type, 2, "show");
-								romboMhv.transform.localScale = new Vector3 (0, 0, 1);
-								romboMhv.TweenToTargetScle ();
-								SetGem (rIndex, cIndex, romboMhv);
+								Gem lineGem = AddGem (rIndex, cIndex, newType, type, 2, "show");
+								lineGem.transform.localScale = new Vector3 (0, 0, 1);
+								lineGem.TweenToTargetScale ();
+								SetGem (rIndex, cIndex, lineGem);
 						} else if (newType == 5) {
 								c.Dispose ();
-								Gem romboMhv = AddGem (rIndex, cIndex, newType, type, 4, "show");
-								romboMhv.transform.localScale = new Vector3 (0, 0, 1);
-								romboMhv.TweenToTargetScle ();
-								SetGem (rIndex, cIndex, romboMhv);
+								Gem lineGem = AddGem (rIndex, cIndex, newType, type, 4, "show");
+								lineGem.transform.localScale = new Vector3 (0, 0, 1);
+								lineGem.TweenToTargetScale ();
+								SetGem (rIndex, cIndex, lineGem);
 						}
 				}
 		// A bonus that is being removed sets off its effect. Further match checks and input are
 		// held until every effect set off has cleared its area.
-		if (bounsType > 0 && !c.Removed) {
+		if (bonusType > 0 && !c.Removed) {
 			pendingBonus++;
 			nextMatchCheck = false;
 			pressBool = false;
-			BonusAnimation (type, bounsType, rIndex, cIndex);
+			BonusAnimation (type, bonusType, rIndex, cIndex);
 		}
 	}
 	
@@ -852,7 +852,7 @@ public class GameControl : MonoBehaviour {
 	/// Sets off the effect of a bonus gem. Each kind removes part of the penalty, in proportion to
 	/// the level, and then clears its area after a short delay that matches its effect.
 	/// </summary>
-	private void BonusAnimation(int type, int bouns, int rIndex, int cIndex){
+	private void BonusAnimation(int type, int bonusType, int rIndex, int cIndex){
 		Gem lastBonus = GetGem (rIndex, cIndex);
 		// The bonus is cleared first so that removing this gem again as part of its own area does
 		// not set it off a second time.
@@ -860,13 +860,13 @@ public class GameControl : MonoBehaviour {
 		if (lastBonus.Removed) {
 				print ("error==BonusAnimation====tmp.Removed=true");
 		}
-		switch(bouns){
+		switch(bonusType){
 		case 1: // 炸彈
 			mBonusPenalty -= levelNum*20;
 			CameraShake.shakeFor(.3f, .1f);
-			ArrayList bombRemove = getRemoveTile(type, bouns, rIndex, cIndex);
+			ArrayList bombRemove = getRemoveTile(type, bonusType, rIndex, cIndex);
 			audio.PlayOneShot(BombClip);
-			MeshRenderer tmpBoom = (MeshRenderer)Instantiate(BombExplosion,new Vector3(cIndex * gemWidth + xOff2,
+			MeshRenderer tmpBoom = (MeshRenderer)Instantiate(BombExplosion,new Vector3(cIndex * gemWidth + xOff,
                                           rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.identity);
 			tmpBoom.renderer.sortingLayerName = "particle";
 			StartCoroutine(BombGemRemove(bombRemove));
@@ -874,19 +874,19 @@ public class GameControl : MonoBehaviour {
 		case 2://同類型的磚塊刪除
 			mBonusPenalty -= levelNum*40;
 			audio.PlayOneShot(lightClip);
-			bombRemove = getRemoveTile(type, bouns, rIndex, cIndex);
-			float x0 = cIndex * gemWidth + xOff2;
-			float yO = rIndex * gemWidth + yOff;
+			bombRemove = getRemoveTile(type, bonusType, rIndex, cIndex);
+			float x0 = cIndex * gemWidth + xOff;
+			float y0 = rIndex * gemWidth + yOff;
 			for (int i = 0; i < bombRemove.Count; i ++ ){
 				Gem tmp = bombRemove[i] as Gem;
-				float x1 = tmp.colIndex * gemWidth + xOff2;
+				float x1 = tmp.colIndex * gemWidth + xOff;
 				float y1 = tmp.rowIndex * gemWidth + yOff;
-				float Dis = Mathf.Sqrt((x1-x0)*(x1-x0)+(y1-yO)*(y1-yO));
+				float Dis = Mathf.Sqrt((x1-x0)*(x1-x0)+(y1-y0)*(y1-y0));
 				// Angle in degrees from the bonus to each target, so each beam is rotated to point
 				// at its gem. Its length is scaled by distance / 19.
-				float angle = Mathf.Atan2((y1-yO),(x1-x0))*180/3.1415926f;
+				float angle = Mathf.Atan2((y1-y0),(x1-x0))*180/3.1415926f;
 				Animator tmpLight = (Animator)Instantiate(LightShow,
-			                                             new Vector3(transform.position.x + x0, transform.position.y + yO, 0), Quaternion.Euler(new Vector3(0,0,angle)));
+			                                             new Vector3(transform.position.x + x0, transform.position.y + y0, 0), Quaternion.Euler(new Vector3(0,0,angle)));
 				tmpLight.transform.parent = transform;
 				float d = Dis/19;
 				tmpLight.transform.localScale = new Vector3(d,1,d);
@@ -896,45 +896,45 @@ public class GameControl : MonoBehaviour {
 		case 3://横
 			mBonusPenalty -= levelNum*30;
 			audio.PlayOneShot(romBomb);
-			bombRemove = getRemoveTile(type, bouns, rIndex, cIndex);
-			Animator tmpo1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff2,rIndex * gemWidth + yOff,
+			bombRemove = getRemoveTile(type, bonusType, rIndex, cIndex);
+			Animator tmpo1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,
 			                                                            lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,-90)));
 			tmpo1.transform.parent = transform;
 
-		Animator tmpo2 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff2,rIndex * gemWidth + yOff,
+		Animator tmpo2 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,
 			                                                          lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,90)));
 			tmpo2.transform.parent = transform;
-			StartCoroutine(HVorizontalGemRemove(bombRemove));
+			StartCoroutine(LineGemRemove(bombRemove));
 			break;
 		case 4://竖
 			mBonusPenalty -= levelNum*30;
 			audio.PlayOneShot(romBomb);
-			bombRemove = getRemoveTile(type, bouns, rIndex, cIndex);
+			bombRemove = getRemoveTile(type, bonusType, rIndex, cIndex);
 
-			Animator tmpr1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff2,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,0))) as Animator;
+			Animator tmpr1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,0))) as Animator;
 			tmpr1.transform.parent = transform;
 			
-			Animator tmpr2 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff2,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,180)));
+			Animator tmpr2 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,180)));
 			tmpr2.transform.parent = transform;
 			
-					StartCoroutine(HVorizontalGemRemove(bombRemove));
+					StartCoroutine(LineGemRemove(bombRemove));
 			break;
 		case 5://rombo
 			mBonusPenalty -= levelNum*35;
 			audio.PlayOneShot(romBomb);
-			bombRemove = getRemoveTile(type, bouns, rIndex, cIndex);
-			Animator tmpy1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff2,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,-90)));
+			bombRemove = getRemoveTile(type, bonusType, rIndex, cIndex);
+			Animator tmpy1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,-90)));
 			tmpy1.transform.parent = transform;
 
-			Animator tmpy2 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff2,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,90)));
+			Animator tmpy2 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,90)));
 			tmpy2.transform.parent = transform;
 			
-			Animator tmphy1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff2,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,0)));
+			Animator tmphy1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,0)));
 			tmphy1.transform.parent = transform;
 			
-			Animator tmphy2 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff2,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,180)));
+			Animator tmphy2 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,180)));
 			tmphy2.transform.parent = transform;
-			StartCoroutine(HVorizontalGemRemove(bombRemove));
+			StartCoroutine(LineGemRemove(bombRemove));
 			break;
 		default:
 			print("do BonusAnimation===Other");
@@ -942,7 +942,7 @@ public class GameControl : MonoBehaviour {
 		}
 	}
 
-	IEnumerator HVorizontalGemRemove(ArrayList removeGem){
+	IEnumerator LineGemRemove(ArrayList removeGem){
 		yield return new WaitForSeconds(0.3f);
 		RemoveMatchs (removeGem);
 	}
@@ -978,9 +978,9 @@ public class GameControl : MonoBehaviour {
 	/// row, 4 is its column, 5 is its row and column. In case 5, the cross centre is added only
 	/// once.
 	/// </summary>
-	private ArrayList getRemoveTile(int type, int bouns, int rIndex, int cIndex) {
+	private ArrayList getRemoveTile(int type, int bonusType, int rIndex, int cIndex) {
 		ArrayList removeArray = new ArrayList();
-		switch(bouns){
+		switch(bonusType){
 		case 1://炸彈 
 			int tmpRIndex = 0;
 			int tmpColIndex = 0;
@@ -1116,25 +1116,25 @@ public class GameControl : MonoBehaviour {
 	/// that bonus goes off this turn. Touched marks are cleared so the ordinary groups do not also
 	/// create a bonus.
 	/// </summary>
-	private ArrayList checkGroupsBouns() {
-		ArrayList bounsGroups = new ArrayList ();
+	private ArrayList checkGroupsBonus() {
+		ArrayList bonusGroups = new ArrayList ();
 		for (int i = 0; i < groups.Count; i++) {
 			ArrayList tmpGroup = groups [i] as ArrayList;
 			for (int j = 0 ;j < tmpGroup.Count; j++) {
 				if((tmpGroup[j] as Gem).bounsType > 0){
-					if(bounsGroups.Count > 0){
+					if(bonusGroups.Count > 0){
 						// Priority is set in Remove: bomb 1, row and column bonuses 2, cross 4,
 						// colour bonus 10.
-						if((bounsGroups[0] as Gem).Priority < (tmpGroup[j] as Gem).Priority){
-							bounsGroups[0] = tmpGroup[j];
+						if((bonusGroups[0] as Gem).Priority < (tmpGroup[j] as Gem).Priority){
+							bonusGroups[0] = tmpGroup[j];
 						}
 					}else{
-						bounsGroups.Add(tmpGroup[j]);
+						bonusGroups.Add(tmpGroup[j]);
 					}
 				}
 			}
 		}
-		if (bounsGroups.Count > 0) {
+		if (bonusGroups.Count > 0) {
 			for (int i = 0; i < groups.Count; i++) {
 				ArrayList tmpGroup = groups [i] as ArrayList;
 				for (int j = 0; j < tmpGroup.Count; j++) {
@@ -1142,7 +1142,7 @@ public class GameControl : MonoBehaviour {
 				}
 			}
 		}
-		return bounsGroups;
+		return bonusGroups;
 	}
 
 	/// <summary>
@@ -1153,9 +1153,9 @@ public class GameControl : MonoBehaviour {
 		ArrayList ret = new ArrayList ();
 		
 		//在沒連線情況下有匹配時，改變匹配中獲得好處的寶石
-		ArrayList checkBouns = checkGroupsBouns ();
-		if (checkBouns.Count > 0) {
-			return checkBouns;
+		ArrayList checkBonus = checkGroupsBonus ();
+		if (checkBonus.Count > 0) {
+			return checkBonus;
 		}
 		// groups is emptied here as it is read. RemoveMatchs gives it a fresh list afterwards.
 		ArrayList list = groups;
@@ -1206,7 +1206,7 @@ public class GameControl : MonoBehaviour {
 		return a1;
 	}
 
-	private ArrayList DeleteDeplicate(ArrayList a) {
+	private ArrayList DeleteDuplicate(ArrayList a) {
 		return null;
 	}
 	
@@ -1305,7 +1305,7 @@ public class GameControl : MonoBehaviour {
 	/// Plays a sound that rises with the cascade depth. Praise is shown at depth index 3, 5 and 6.
 	/// Deeper cascades repeat sound index groupNum - 1.
 	/// </summary>
-	void showRemoveShound() {
+	void showRemoveSound() {
 		int cIndex = CascadeNum - 1;
 		if (cIndex < 0) {
 			cIndex = 0;
@@ -1338,7 +1338,7 @@ public class GameControl : MonoBehaviour {
 					Remove(c, 0, 0);
 				}
 			}
-			showRemoveShound();
+			showRemoveSound();
 			// Input and the cascade check wait while a bonus set off in this area, or elsewhere,
 			// still has its own area to clear.
 			pendingBonus--;
@@ -1350,7 +1350,7 @@ public class GameControl : MonoBehaviour {
 
 			ArrayList ret = groupMatchs();
 			
-			// A single Gem, not a list, means checkGroupsBouns picked a bonus. Removing it sets
+			// A single Gem, not a list, means checkGroupsBonus picked a bonus. Removing it sets
 			// off its effect.
 			if (ret.Count == 1 && ret[0] is Gem) {
 				Remove(ret [0] as Gem, 0, 0);
@@ -1367,7 +1367,7 @@ public class GameControl : MonoBehaviour {
 					}
 
 				}
-				showRemoveShound();
+				showRemoveSound();
 			}
 		}
 		groups = new ArrayList();
@@ -1395,7 +1395,7 @@ public class GameControl : MonoBehaviour {
 				RemoveMatchs(null);
 			}
 		} else {
-			showNoMoMoreView();
+			showNoMoreMoveView();
 		}
 	}
 
@@ -1603,7 +1603,7 @@ public class GameControl : MonoBehaviour {
 	/// When no move is left, the board is paused, every gem is removed and a new solvable board is
 	/// dealt. The score and the bar stay as they are.
 	/// </summary>
-	private void showNoMoMoreView(){
+	private void showNoMoreMoveView(){
 		audio.PlayOneShot(NoMoreMoveClip);
 		gamePaused = true;
 		Animator tmp = (Animator)Instantiate (NoMore_link);
@@ -1630,12 +1630,12 @@ public class GameControl : MonoBehaviour {
 
 	IEnumerator CreateGemAgain(){
 		yield return new WaitForSeconds(2.0f);
-		CrateGameMain ();
+		CreateGameMain ();
 	}
 
 	private void showLevelComplete(){
 		audio.PlayOneShot(levelUpClip);
-		GameData.saveHighSore (gameScore);
+		GameData.saveHighScore (gameScore);
 		GameObject.Instantiate (Completed_link);
 		StartCoroutine (nextlevelBefore ());
 	}
@@ -1660,7 +1660,7 @@ public class GameControl : MonoBehaviour {
 	/// </summary>
 	private void showGameOverWin(){
 		audio.PlayOneShot(GameOverClip);
-		GameData.saveHighSore (gameScore);
+		GameData.saveHighScore (gameScore);
 		hideSelect ();
 		removeHintView ();
 		if (Tmp_win != null) {
@@ -1752,7 +1752,7 @@ public class GameControl : MonoBehaviour {
 			return;		
 		}
 		Vector3 mVec = Camera.main.ScreenToWorldPoint(Input.mousePosition);		
-		float xOnTile = mVec.x - xOff2 + gemWidth/2;
+		float xOnTile = mVec.x - xOff + gemWidth/2;
 		float yOnTile = mVec.y - yOff + gemWidth/2;
 		mousefirstCol = (int)Mathf.Floor (xOnTile / gemWidth);
 		mouseFirstRow = (int)Mathf.Floor (yOnTile / gemWidth);
@@ -1772,7 +1772,7 @@ public class GameControl : MonoBehaviour {
 		}
 		if (mousefirstCol >= 0 && mouseFirstRow >= 0) {
 			Vector3 mVec = Camera.main.ScreenToWorldPoint(Input.mousePosition);		
-			float xOnTile = mVec.x - xOff2 + gemWidth/2;
+			float xOnTile = mVec.x - xOff + gemWidth/2;
 			float yOnTile = mVec.y - yOff + gemWidth/2;
 			int wantCol = (int)Mathf.Floor (xOnTile / gemWidth);
 			int wantRow = (int)Mathf.Floor (yOnTile / gemWidth);

@@ -25,7 +25,7 @@ public class GameData : MonoBehaviour {
 		return HIGHSCORE;
 	}
 	
-	public static void saveHighSore(int tempHigh){
+	public static void saveHighScore(int tempHigh){
 		// Only a strictly higher score is saved and re-enables submitting; an equal score changes
 		// nothing.
 		if(tempHigh>getHighScore()){

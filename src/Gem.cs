@@ -41,7 +41,7 @@ public class Gem : MonoBehaviour {
 	[HideInInspector]
 	public bool mouseHere;
 	private float gemWidth=2.35f;
-	private float xOff2=-8.2f;
+	private float xOff=-8.2f;
 	private float yOff=-8.74f;
 
 	public bool selected
@@ -140,15 +140,15 @@ public class Gem : MonoBehaviour {
 		
 		addRandomBG();
 		// Cell to world position, e.g. column 2, row 0 gives x = 2*2.35-8.2 = -3.5, y = -8.74.
-		transform.position = new Vector3(colIndex*gemWidth+xOff2,rowIndex*gemWidth+yOff,0);		
+		transform.position = new Vector3(colIndex*gemWidth+xOff,rowIndex*gemWidth+yOff,0);		
 	}
 	
-	public void delayUpdatePostion(float delay){
+	public void delayUpdatePosition(float delay){
 		if(Removed)
 			return;
 		
 		addRandomBG();
-		transform.position = new Vector3(colIndex*gemWidth+xOff2,rowIndex*gemWidth+yOff,0);
+		transform.position = new Vector3(colIndex*gemWidth+xOff,rowIndex*gemWidth+yOff,0);
 		
 		// Fades the gem in from transparent after the delay, so a batch can appear in staggered
 		// order.
@@ -163,7 +163,7 @@ public class Gem : MonoBehaviour {
 		addRandomBG();
 		
 		// Tweens instead of snapping; easeOutBack overshoots a little before settling.
-		iTween.MoveTo(gameObject,iTween.Hash("x",colIndex*gemWidth+xOff2,"y",rowIndex*gemWidth+yOff,"easeType", "easeOutBack","time",0.4f,"delay",delay));
+		iTween.MoveTo(gameObject,iTween.Hash("x",colIndex*gemWidth+xOff,"y",rowIndex*gemWidth+yOff,"easeType", "easeOutBack","time",0.4f,"delay",delay));
 	}
 	
 	public void postionUpdate(){
@@ -193,7 +193,7 @@ public class Gem : MonoBehaviour {
 	}
 	
 	
-	public void TweenToTargetScle(){
+	public void TweenToTargetScale(){
 		
 		iTween.ScaleTo(gameObject,iTween.Hash("scale",new Vector3(1,1,1),"easeType", "spring", "time", 0.5f));	
 	}

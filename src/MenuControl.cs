@@ -18,11 +18,11 @@ public class MenuControl : MonoBehaviour {
 		}
 		
 		GameObject menuMusic = GameObject.Find("MenuMusic");
-		AudioSource musci=menuMusic.audio;
+		AudioSource music=menuMusic.audio;
 		// Button sound and menu music are muted separately by their own settings.
 		audio.mute=!GameData.sound;
-		musci.mute = !GameData.music;
-		musci.Play();
+		music.mute = !GameData.music;
+		music.Play();
 	}
 	
 	// Update is called once per frame

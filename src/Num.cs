@@ -31,7 +31,7 @@ public class Num : MonoBehaviour {
 		for(int i=0;i<10;i++){
 			if(NumberArray==null)
 				NumberArray = new ArrayList ();	
-			GameObject tmp = Instantiate (getQuoteObj(i), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity) as GameObject;
+			GameObject tmp = Instantiate (getDigitObj(i), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity) as GameObject;
 			tmp.transform.parent = transform;
 			
 			NumberArray.Add(tmp);
@@ -71,7 +71,7 @@ public class Num : MonoBehaviour {
 		}					
 	}
 	
-	private GameObject getQuoteObj(int index){
+	private GameObject getDigitObj(int index){
 		
 		// Score and HighScore share one sprite set; an unknown name gives null.
 		if(NumName.Equals("Score") || NumName.Equals("HighScore")){

@@ -63,9 +63,9 @@ public class MenuTests : PlayerTest {
 	public void BestScoreOnlyRisesAndANewBestAllowsSubmittingAgain() {
 		PlayerPrefs.SetInt("HIGHSCORES", 50);
 		GameData.canSubmit = false;
-		GameData.saveHighSore(50);
+		GameData.saveHighScore(50);
 		Assert.False(GameData.canSubmit);
-		GameData.saveHighSore(60);
+		GameData.saveHighScore(60);
 		Assert.True(GameData.canSubmit);
 		PlayerPrefs.SetInt("HIGHSCORES", 10);
 		Assert.Equal(60, GameData.getHighScore());
