@@ -253,8 +253,7 @@ public class GameControl : MonoBehaviour {
 
 			// Moves the penalty curve forward by levelNum * 15 ticks, so later levels start with a
 			// faster-growing penalty.
-			float bonusTime = levelNum * 15;
-			float deltaT = (float)(bonusTime);      //reduce the Transmitter's velocity to an equivalent with the new PointMultiplier
+			float deltaT = levelNum * 15;      //reduce the Transmitter's velocity to an equivalent with the new PointMultiplier
 			mTimedPenaltyVel += mTimedPenaltyAccel * deltaT;
 			//(leave penaltyPosition the same)
 			mTimedPenaltyAccel += mTimedPenaltyJerk * deltaT;
@@ -559,9 +558,7 @@ public class GameControl : MonoBehaviour {
 	}
 	
 	Gem AddGem(int rowIndex,int columnIndex,int bonusType,int type,int priority,string animation_type){
-		Object obj = UnityEngine.Object.Instantiate (gem);
-		
-		Gem g = obj as Gem;
+		Gem g = Instantiate (gem) as Gem;
 		g.bounsType = bonusType;
 		g.type = type;
 		g.Priority = priority;
@@ -911,7 +908,7 @@ public class GameControl : MonoBehaviour {
 			audio.PlayOneShot(romBomb);
 			bombRemove = getRemoveTile(type, bonusType, rIndex, cIndex);
 
-			Animator tmpr1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,0))) as Animator;
+			Animator tmpr1 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,0)));
 			tmpr1.transform.parent = transform;
 			
 			Animator tmpr2 = (Animator)Instantiate(BombShow,new Vector3(cIndex * gemWidth + xOff,rIndex * gemWidth + yOff,lastBonus.transform.position.z),Quaternion.Euler(new Vector3(0,0,180)));
@@ -1517,7 +1514,6 @@ public class GameControl : MonoBehaviour {
 		return false;
 	}
 	
-	[HideInInspector]
 	public void ButtonMouseHandle(string buttonName) {
 		switch (buttonName) {
 		case "Search":

@@ -25,7 +25,7 @@ public class PopScore : MonoBehaviour {
 				n.transform.localPosition=Vector3.zero;
 			}else if(score<100){
 				int g=score%10;
-				int s=(int)(Mathf.Floor(score / 10) % 10);				
+				int s=score / 10 % 10;				
 				Animator n2 =Instantiate(this.Num[s]) as Animator;
 				n2.transform.parent=transform;
 				n2.transform.localPosition=new Vector3(-0.13f,0,0);
@@ -34,8 +34,8 @@ public class PopScore : MonoBehaviour {
 				n.transform.localPosition=Vector3.zero;
 			}else{
 				int g=score%10;
-				int s=(int)(Mathf.Floor(score / 10) % 10);
-				int b=(int)(Mathf.Floor(score / 100) % 10);
+				int s=score / 10 % 10;
+				int b=score / 100 % 10;
 				Animator n3 =Instantiate(this.Num[b]) as Animator;
 				n3.transform.parent=transform;
 				n3.transform.localPosition=new Vector3(-0.26f,0,0);
