@@ -223,7 +223,7 @@ public class GameControl : MonoBehaviour {
 		GameHint = 3;// hodnota pro získání hintu - start
 		delayGraceTimer = 0;
 		// 10 of the 400 bar units. LateUpdate then moves the bar towards actionPower.
-		timer.CurrentFrame = 400/40;
+		timer.CurrentFrame = mBarLen/40;
 		// Example for level 1 on the first run: 6 + 1 * 4 = 10, so timedPenalty = 30 * 10 = 300
 		// points between this level's start and the next.
 		float levelPointMultiple = mTimedPMBase + levelNum * mTimedPMMult;
@@ -277,8 +277,8 @@ public class GameControl : MonoBehaviour {
 	IEnumerator StartGame(){
 		// The wait has to outlast the staggered drop in animation of the gems before play begins:
 		// AddGem starts the last gem's (row 0, column 7) 0.4 s fade after
-		// (8 * rowNum + columnNum - 1) * delayTime.
-		yield return new WaitForSeconds ((8 * rowNum + columnNum - 1) * delayTime + 0.4f);
+		// (rowNum * rowNum + columnNum - 1) * delayTime.
+		yield return new WaitForSeconds ((rowNum * rowNum + columnNum - 1) * delayTime + 0.4f);
 		gamePaused = false;
 		StartCoroutine (UpdateBonusPenalty ());
 	}
@@ -315,7 +315,7 @@ public class GameControl : MonoBehaviour {
 	/// </summary>
 	private ArrayList generateTypes() {
 		ArrayList types = new ArrayList ();
-		for (int i = 0; i < 64; i++) {
+		for (int i = 0; i < rowNum * columnNum; i++) {
 			types.Add (0);
 		}
 		do {
@@ -333,15 +333,15 @@ public class GameControl : MonoBehaviour {
 	/// least one move that makes one.
 	/// </summary>
 	private bool getTypesAreValid(ArrayList types) {
-		for (int row = 0; row < 8; row++) {
-			for (int col = 0; col <= 8 - LINEGEMS; col++) {
+		for (int row = 0; row < rowNum; row++) {
+			for (int col = 0; col <= columnNum - LINEGEMS; col++) {
 				if (getIsGroup (types, col, row, 1, 0)) {
 					return false;
 				}
 			}
 		}
-		for (int col = 0; col < 8; col++) {
-			for (int row = 0; row <= 8 - LINEGEMS; row++) {
+		for (int col = 0; col < columnNum; col++) {
+			for (int row = 0; row <= rowNum - LINEGEMS; row++) {
 				if (getIsGroup (types, col, row, 0, 1)) {
 					return false;
 				}
@@ -355,26 +355,26 @@ public class GameControl : MonoBehaviour {
 	/// before returning, so the caller gets back the same layout either way.
 	/// </summary>
 	private bool getMovesAreAvailable(ArrayList types) {
-		for (int row = 0; row < 8; row++) {
-			for (int col = 0; col < 7; col++) {
+		for (int row = 0; row < rowNum; row++) {
+			for (int col = 0; col < columnNum - 1; col++) {
 				// After swapping cells (col, row) and (col + 1, row), only the two cells that
 				// moved can form a new group, so only they are checked.
-				swap (types, row * 8 + col, row * 8 + col + 1);
+				swap (types, row * columnNum + col, row * columnNum + col + 1);
 				if (getGroupsExist (types, col, row) || getGroupsExist (types, col + 1, row)) {
-					swap (types, row * 8 + col, row * 8 + col + 1);
+					swap (types, row * columnNum + col, row * columnNum + col + 1);
 					return true;
 				}
-				swap (types, row * 8 + col, row * 8 + col + 1);
+				swap (types, row * columnNum + col, row * columnNum + col + 1);
 			}
 		}
-		for (int col = 0; col < 8; col++) {
-			for (int row = 0; row < 7; row++) {
-				swap (types, row * 8 + col, (row + 1) * 8 + col);
+		for (int col = 0; col < columnNum; col++) {
+			for (int row = 0; row < rowNum - 1; row++) {
+				swap (types, row * columnNum + col, (row + 1) * columnNum + col);
 				if (getGroupsExist (types, col, row) || getGroupsExist (types, col, row + 1)) {
-					swap (types, row * 8 + col, (row + 1) * 8 + col);
+					swap (types, row * columnNum + col, (row + 1) * columnNum + col);
 					return true;
 				}
-				swap (types, row * 8 + col, (row + 1) * 8 + col);
+				swap (types, row * columnNum + col, (row + 1) * columnNum + col);
 			}
 		}
 		return false;
@@ -387,14 +387,14 @@ public class GameControl : MonoBehaviour {
 	/// </summary>
 	private bool getGroupsExist(ArrayList types, int x, int y) {
 		int start = Mathf.Max (0, x - LINEGEMS - 1);
-		int end = Mathf.Min (8 - LINEGEMS, x);
+		int end = Mathf.Min (columnNum - LINEGEMS, x);
 		for (int i = start; i <= end; i++) {
 			if (getIsGroup (types, i, y, 1, 0)) {
 				return true;
 			}
 		}
 		start = Mathf.Max (0, y - LINEGEMS - 1);
-		end = Mathf.Min (8 - LINEGEMS, y);
+		end = Mathf.Min (rowNum - LINEGEMS, y);
 		for (int i = start; i <= end; i++) {
 			if (getIsGroup (types, x, i, 0, 1)) {
 				return true;
@@ -412,20 +412,20 @@ public class GameControl : MonoBehaviour {
 	private int getGroupSize(ArrayList types, int x, int y, int stepX, int stepY) {
 		// Board cells are stored row-major in a flat list of 64: index = y * 8 + x, so x is the
 		// column and y the row.
-		int type = (int)types [y * 8 + x];
+		int type = (int)types [y * columnNum + x];
 		int size = 1;
 		while (true) {
 			x += stepX;
 			y += stepY;
 			// The walk only steps right or up, so only the upper bounds need checking; a run that
 			// reaches the edge stops at the last cell.
-			if (x >= 8 || y >= 8) {
+			if (x >= columnNum || y >= rowNum) {
 				return size;
 			}
-			if (y * 8 + x >= 64) {
+			if (y * columnNum + x >= rowNum * columnNum) {
 				return size;
 			}
-			if ((int)types [y * 8 + x] != type) {
+			if ((int)types [y * columnNum + x] != type) {
 				return size;
 			}
 			size++;
@@ -516,7 +516,7 @@ public class GameControl : MonoBehaviour {
 				}
 				// A full bar ends the level. Return stops actionPower being recalculated once the
 				// game is paused.
-				if (timer.CurrentFrame >= 400) {
+				if (timer.CurrentFrame >= mBarLen) {
 					gamePaused = true;
 					levelUpShowBool = true;
 					showLevelComplete ();
@@ -569,7 +569,7 @@ public class GameControl : MonoBehaviour {
 						g.updatePosition ();
 				} else if (animation_type.Equals ("delayShow")) {
 						//delay updateposition all gemobject result form match.droo one bye one
-						g.delayUpdatePosition ((8 - rowIndex) * rowNum * delayTime + columnIndex * delayTime);
+						g.delayUpdatePosition ((rowNum - rowIndex) * rowNum * delayTime + columnIndex * delayTime);
 				}
 		g.game = this;
 		return g;
