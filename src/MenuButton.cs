@@ -22,11 +22,11 @@ public class MenuButton : MonoBehaviour {
 	void OnMouseUp()
 	{
 		sr.color = new Color(1.0f,1.0f,1.0f,1.0f);
-		// The log above does not stop execution, so a missing gameControl object still fails here.
 		if(menu == null){
 			Debug.Log("OnMouseDown1");
 		}		
 		
+		// The log above does not stop execution, so a missing gameControl object still fails here.
 		// Menu buttons find MenuControl on the object named gameControl.
 		MenuControl control = menu.GetComponent("MenuControl") as MenuControl;
 		
